@@ -152,19 +152,19 @@ namespace LocBamlFileEditor
             {
                 // Assumes SetFilterElements has put the select-all row first. Otherwise nothing is
                 // updated.
-                TreeViewItem treeViewItem = _filterTree.Items[0] as TreeViewItem;
-                FilterElement filterElement = treeViewItem.DataContext as FilterElement;
-                if (filterElement == null || !filterElement.Name.Equals(LocBamlFileEditor.Properties.Resources.strSelectAllText))
+                TreeViewItem selectAllTreeViewItem = _filterTree.Items[0] as TreeViewItem;
+                FilterElement selectAllFilterElement = selectAllTreeViewItem.DataContext as FilterElement;
+                if (selectAllFilterElement == null || !selectAllFilterElement.Name.Equals(LocBamlFileEditor.Properties.Resources.strSelectAllText))
                 {
                     return;
                 }
                 
                 bool? state = null;
                 int count = 0;
-                foreach (TreeViewItem treeItem in _filterTree.Items)
+                foreach (TreeViewItem treeViewItem in _filterTree.Items)
                 {
-                    FilterElement element1 = treeItem.DataContext as FilterElement;
-                    if (element1 != null && !element1.Name.Equals(LocBamlFileEditor.Properties.Resources.strSelectAllText) && element1.IsSelected == true)
+                    FilterElement filterElement = treeViewItem.DataContext as FilterElement;
+                    if (filterElement != null && !filterElement.Name.Equals(LocBamlFileEditor.Properties.Resources.strSelectAllText) && filterElement.IsSelected == true)
                     {
                         count++;
                     }
@@ -180,7 +180,7 @@ namespace LocBamlFileEditor
                 {
                     state = false;
                 }
-                filterElement.IsSelected = state;
+                selectAllFilterElement.IsSelected = state;
             }
         }
 
